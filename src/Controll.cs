@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Controll : MonoBehaviour {
+	public bool pause;
+	public GameObject chekPoint;
+}
