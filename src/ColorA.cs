@@ -79,7 +79,8 @@ public class ColorA : MonoBehaviour {
 
 	public void Drop()
 	{
-		if (UI==false) {
+		if (Text==true) {obj.gameObject.GetComponent<Text>().color=new Color32(255,255,255,255);
+		} else if (UI==false) {
 			obj.gameObject.GetComponent<SpriteRenderer>().color=new Color32(255,255,255,255);
 		} else {obj.gameObject.GetComponent<Image>().color=new Color32(255,255,255,255);}
 		// Drop restores opaque white and stops the pulsing by disabling this component.
