@@ -20,7 +20,7 @@ public class Strelka : MonoBehaviour {
 	void OnEnable () {
 		// Both endpoints come from the position at enable time; the end is offset by (xx, yy),
 		// with x mirrored when left is set.
-		pos=(Vector2)gameObject.transform.localPosition;
+		pos=gameObject.transform.localPosition;
 		if (left==false) {
 			EndPos=new Vector2(gameObject.transform.localPosition.x+xx,gameObject.transform.localPosition.y+yy);
 		}else{EndPos=new Vector2(gameObject.transform.localPosition.x-xx,gameObject.transform.localPosition.y+yy);}
