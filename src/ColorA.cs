@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class ColorA : MonoBehaviour {
-	private bool col;
+	private bool rising;
 	private float alfa;
 	/// <summary>
 	/// The alpha step per frame in Color32 units, so speed 5 moves alpha by about 0.02 each frame.
@@ -33,16 +33,16 @@ public class ColorA : MonoBehaviour {
 
 		if (Text==true) {
 			alfa=obj.gameObject.GetComponent<Text>().color.a;
-			if(col==true){obj.gameObject.GetComponent<Text>().color+=new Color32(0,0,0,speed);}
+			if(rising==true){obj.gameObject.GetComponent<Text>().color+=new Color32(0,0,0,speed);}
 			else{obj.gameObject.GetComponent<Text>().color-=new Color32(0,0,0,speed);}
 
 			// Alpha bounces between 0.4 and 1: fading until at or below 0.4, then rising until it
 			// reaches 1.
 			if (alfa<=0.4f) {
-				col=true;
+				rising=true;
 			}
 			if (alfa>=1) {
-				col=false;
+				rising=false;
 			}
 
 		}
@@ -50,28 +50,28 @@ public class ColorA : MonoBehaviour {
 		// With neither Text nor UI set, the target is a SpriteRenderer; UI alone means an Image.
 		if (UI==false && Text==false) {
 			alfa=obj.gameObject.GetComponent<SpriteRenderer>().color.a;
-			if(col==true){obj.gameObject.GetComponent<SpriteRenderer>().color+=new Color32(0,0,0,speed);}
+			if(rising==true){obj.gameObject.GetComponent<SpriteRenderer>().color+=new Color32(0,0,0,speed);}
 													 else{obj.gameObject.GetComponent<SpriteRenderer>().color-=new Color32(0,0,0,speed);}
 													
 													 if (alfa<=0.4f) {
-														 col=true;
+														 rising=true;
 													 }
 													 if (alfa>=1) {
-														 col=false;
+														 rising=false;
 													 }
 	
 										 } else{
 			if (Text==false) {
 
 				alfa=obj.gameObject.GetComponent<Image>().color.a;
-				if(col==true){obj.gameObject.GetComponent<Image>().color+=new Color32(0,0,0,speed);}
+				if(rising==true){obj.gameObject.GetComponent<Image>().color+=new Color32(0,0,0,speed);}
 				else{obj.gameObject.GetComponent<Image>().color-=new Color32(0,0,0,speed);}
 				
 				if (alfa<=0.4f) {
-					col=true;
+					rising=true;
 				}
 				if (alfa>=1) {
-					col=false;
+					rising=false;
 				}
 			}
 		}
